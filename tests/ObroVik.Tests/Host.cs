@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ObroVik.Tests
+{
+    // Runs the built programs as processes and registers the Visual Studio stand-in once.
+    static class Host
+    {
+        static readonly Lazy<string> visualStudio = new Lazy<string>(() =>
+        {
+            string folder = NewFolder();
+            Assert.Equal(0, Run("VisualStudio.exe", "register \"" + folder + "\"").Item1);
+            return folder;
+        });
+
+        public static string VisualStudio { get { return visualStudio.Value; } }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "obrovik-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        // Returns the exit code and what the program and the programs it started printed.
+        public static Tuple<int, string> Run(string exe, string arguments)
+        {
+            var info = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe), arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return Tuple.Create(process.ExitCode, output);
+            }
+        }
+    }
+}
