@@ -26,6 +26,24 @@ namespace ObroVik.Tests
             return folder;
         }
 
+        // What action wrote to Trace.
+        public static string Traced(Action action)
+        {
+            var writer = new StringWriter();
+            var listener = new TextWriterTraceListener(writer);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+            }
+            listener.Flush();
+            return writer.ToString();
+        }
+
         // Returns the exit code and what the program and the programs it started printed.
         public static Tuple<int, string> Run(string exe, string arguments)
         {
