@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 
 namespace ObroVik.OL
 {
@@ -41,6 +42,65 @@ namespace ObroVik.OL
                             WizardInstaller.DeleteVSTOWizards(args[3]);
                         }
                         break;
+                    case "ExtractFile":
+                        FileInstaller.ExtractFileFromResourceAndSaveIt(args[3], args[4]);
+                        break;
+                    case "ExtractCryptFile":
+                        // The encrypted component lies beside its target file as .crypt, and
+                        // Encrypt.exe writes the target file from it.
+                        string cryptFile = Path.ChangeExtension(args[4], ".crypt");
+                        FileInstaller.ExtractFileFromResourceAndSaveIt(args[3], cryptFile);
+                        FileInstaller.Execute(args[5], "\"" + cryptFile + "\" \"" + args[4] + "\"");
+                        break;
+                    case "DeleteFile":
+                        FileInstaller.DeleteFile(args[3]);
+                        break;
+                    case "RegisterComponent":
+                        InstallerUtils.RegisterForCom(args[3], args[4], true, args[5]);
+                        break;
+                    case "Register":
+                        // Options: "COM;" or "COM;CODEBASE;" register for COM, "GAC;" installs
+                        // into the global assembly cache.
+                        string options = ";" + args[5];
+                        if (options.Contains(";COM;"))
+                        {
+                            InstallerUtils.RegisterForCom(args[3], args[4], options.Contains(";CODEBASE;"), Path.GetDirectoryName(Path.GetFullPath(args[4])));
+                        }
+                        if (options.Contains(";GAC;"))
+                        {
+                            InstallerUtils.GacInstall(args[4]);
+                        }
+                        break;
+                    case "UnRegisterAssembly":
+                        InstallerUtils.UnregisterForCom(args[4]);
+                        break;
+                    case "UnRegisterComponent":
+                        InstallerUtils.UnregisterForCom(args[4]);
+                        InstallerUtils.GacUninstall(args[4]);
+                        break;
+                    case "AssemblyFolder":
+                        if (install)
+                        {
+                            InstallerUtils.RegisterAssemblyFolder(args[3], args[4], args[5]);
+                        }
+                        else
+                        {
+                            InstallerUtils.UnregisterAssemblyFolder(args[3], args[4]);
+                        }
+                        break;
+                    case "RegisterPackage":
+                        if (install)
+                        {
+                            InstallerUtils.RegisterPackage(args[3], args[4], args[5]);
+                        }
+                        else
+                        {
+                            InstallerUtils.UnregisterPackage(args[3], args[5]);
+                        }
+                        break;
+                    case "ADXMSOCommand":
+                        InstallerUtils.RegisterCommand(ProductName(args[0]), args[3], args[4]);
+                        break;
                     default:
                         Trace.WriteLine("Unknown step: " + string.Join(" ", args));
                         break;
@@ -48,7 +108,27 @@ namespace ObroVik.OL
             }
             catch (Exception ex)
             {
-                Trace.WriteLine("Step failed: " + string.Join(" ", args) + ": " + ex.Message);
+                Trace.WriteLine("Step failed: " + string.Join(" ", args) + ": " + ex.GetType().Name + ": " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The product whose key under Consts.PluginsKey a target names.
+        /// </summary>
+        private static string ProductName(string target)
+        {
+            switch (target)
+            {
+                case "ADXOLFM":
+                    return Consts.ADXXOLProductName;
+                case "ADXXLFM":
+                    return Consts.ADXXXLProductName;
+                case "ADXWDFM":
+                    return Consts.ADXXWDProductName;
+                case "ADXPPFM":
+                    return Consts.ADXXPPProductName;
+                default:
+                    throw new ArgumentException("Unknown target " + target + ".");
             }
         }
 

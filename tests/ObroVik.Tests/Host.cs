@@ -1,6 +1,9 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
+using System.Security.Cryptography;
+using Microsoft.CSharp;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,6 +27,22 @@ namespace ObroVik.Tests
             string folder = Path.Combine(Path.GetTempPath(), "obrovik-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
+        }
+
+        // Compiles source into a library at path, strong-named when asked.
+        public static string Compile(string path, string source, bool strongName)
+        {
+            var parameters = new CompilerParameters { OutputAssembly = path };
+            if (strongName)
+            {
+                string key = Path.Combine(NewFolder(), "key.snk");
+                File.WriteAllBytes(key, new RSACryptoServiceProvider(1024).ExportCspBlob(true));
+                parameters.CompilerOptions = "/keyfile:\"" + key + "\"";
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source);
+            Assert.Empty(results.Errors);
+            return path;
         }
 
         // What action wrote to Trace.
