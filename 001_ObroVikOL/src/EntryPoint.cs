@@ -101,6 +101,35 @@ namespace ObroVik.OL
                     case "ADXMSOCommand":
                         InstallerUtils.RegisterCommand(ProductName(args[0]), args[3], args[4]);
                         break;
+                    case "VSTO":
+                        // ANY Install|UnInstall VSTO <versions> [TARGETDIR]: versions such as
+                        // "2008;2010"; TARGETDIR ends with a separator, and comes from the
+                        // product key when it is left out.
+                        VisualStudioVersion = 0;
+                        foreach (string version in args[3].Split(';'))
+                        {
+                            if (version == "2008")
+                            {
+                                VisualStudioVersion |= VisualStudioVersion.v2008;
+                            }
+                            if (version == "2010")
+                            {
+                                VisualStudioVersion |= VisualStudioVersion.v2010;
+                            }
+                        }
+                        string targetDir = args.Length > 4 ? args[4] : Macroses.GetTARGETDIRFromRegistry();
+                        if (install)
+                        {
+                            Macroses.InstallVSTO(targetDir);
+                        }
+                        else
+                        {
+                            Macroses.UninstallVSTO(targetDir);
+                        }
+                        break;
+                    case "Update":
+                        Update(args[0]);
+                        break;
                     default:
                         Trace.WriteLine("Unknown step: " + string.Join(" ", args));
                         break;
@@ -109,6 +138,31 @@ namespace ObroVik.OL
             catch (Exception ex)
             {
                 Trace.WriteLine("Step failed: " + string.Join(" ", args) + ": " + ex.GetType().Name + ": " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// &lt;target&gt; Install Update: re-registers that product's component.
+        /// </summary>
+        private static void Update(string target)
+        {
+            switch (target)
+            {
+                case "ADXOLFM":
+                    Macroses.UpdateOL();
+                    break;
+                case "ADXXLFM":
+                    Macroses.UpdateXL();
+                    break;
+                case "ADXWDFM":
+                    Macroses.UpdateWD();
+                    break;
+                case "ADXPPFM":
+                    Macroses.UpdatePP();
+                    break;
+                default:
+                    Trace.WriteLine("Unknown target: " + target);
+                    break;
             }
         }
 

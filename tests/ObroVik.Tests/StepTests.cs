@@ -8,7 +8,7 @@ namespace ObroVik.Tests
 {
     public class StepTests
     {
-        const string Source = @"using System.Runtime.InteropServices;
+        internal const string Source = @"using System.Runtime.InteropServices;
 namespace Sample
 {{
     [Guid(""C0000000-0000-4000-8000-00000000000{0}""), ProgId(""Sample.Wizard{0}"")] public class Wizard {{ }}
@@ -22,7 +22,7 @@ namespace Sample
             return "CLSID\\{C0000000-0000-4000-8000-0000000000" + n + sample + "}";
         }
 
-        static string Value(RegistryKey root, string key, string name)
+        internal static string Value(RegistryKey root, string key, string name)
         {
             using (RegistryKey k = root.OpenSubKey(key))
             {
