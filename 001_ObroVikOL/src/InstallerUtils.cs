@@ -18,9 +18,11 @@ namespace ObroVik.OL
         /// </summary>
         private const string TemplateGroupId = "OBDELIX";
 
+        private const string StudioRoot = "SOFTWARE\\Microsoft\\VisualStudio\\";
+
         private static RegistryKey OpenStudioKey(string vsVersion, string subKey, bool writable)
         {
-            return Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\VisualStudio\\" + vsVersion + "\\" + subKey, writable);
+            return Registry.LocalMachine.OpenSubKey(StudioRoot + vsVersion + "\\" + subKey, writable);
         }
 
         private static List<string> TemplateGroupIds(RegistryKey project)
@@ -152,19 +154,24 @@ namespace ObroVik.OL
         /// <summary>
         /// The registry version of a Visual Studio given as "2005", "2008" or "2010".
         /// </summary>
-        private static string StudioKey(string vs)
+        private static string StudioVersion(string vs)
         {
             switch (vs)
             {
                 case "2005":
-                    return "SOFTWARE\\Microsoft\\VisualStudio\\8.0";
+                    return "8.0";
                 case "2008":
-                    return "SOFTWARE\\Microsoft\\VisualStudio\\9.0";
+                    return "9.0";
                 case "2010":
-                    return "SOFTWARE\\Microsoft\\VisualStudio\\10.0";
+                    return "10.0";
                 default:
                     throw new ArgumentException("Unknown Visual Studio " + vs + ".");
             }
+        }
+
+        private static string StudioKey(string vs)
+        {
+            return StudioRoot + StudioVersion(vs);
         }
 
         private static void DeleteKey(RegistryKey root, string parent, string name)
@@ -236,10 +243,11 @@ namespace ObroVik.OL
         /// </summary>
         public static void RegisterForCom(string vs, string fileName, bool codeBase, string folder)
         {
-            string runtimeVersion = StudioKey(vs).EndsWith("10.0") ? "v4.0.30319" : "v2.0.50727";
+            string runtimeVersion = StudioVersion(vs) == "10.0" ? "v4.0.30319" : "v2.0.50727";
             foreach (Type type in ComClasses(fileName, folder))
             {
                 string clsid = type.GUID.ToString("B").ToUpperInvariant();
+                string progIdName = ProgId(type);
                 using (RegistryKey key = Registry.ClassesRoot.CreateSubKey("CLSID\\" + clsid))
                 {
                     key.SetValue(string.Empty, type.FullName);
@@ -257,10 +265,10 @@ namespace ObroVik.OL
                     }
                     using (RegistryKey progId = key.CreateSubKey("ProgId"))
                     {
-                        progId.SetValue(string.Empty, ProgId(type));
+                        progId.SetValue(string.Empty, progIdName);
                     }
                 }
-                using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(ProgId(type)))
+                using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(progIdName))
                 {
                     key.SetValue(string.Empty, type.FullName);
                     using (RegistryKey clsidKey = key.CreateSubKey("CLSID"))
@@ -318,8 +326,9 @@ namespace ObroVik.OL
         /// </summary>
         public static void RegisterPackage(string vs, string fileName, string packageGuid)
         {
+            Guid guid = new Guid(packageGuid);
             Type package = Array.Find(ExportedTypes(fileName, Path.GetDirectoryName(Path.GetFullPath(fileName))),
-                delegate(Type type) { return type.GUID == new Guid(packageGuid); });
+                delegate(Type type) { return type.GUID == guid; });
             if (package == null)
             {
                 throw new Exception("There is no package " + packageGuid + " in " + fileName + ".");
