@@ -2,6 +2,8 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using Microsoft.CSharp;
 using Xunit;
@@ -61,6 +63,13 @@ namespace ObroVik.Tests
             }
             listener.Flush();
             return writer.ToString();
+        }
+
+        // Whether the global assembly cache holds this very assembly: its full name, public key token included.
+        public static bool InGac(string dll)
+        {
+            AssemblyName name = AssemblyName.GetAssemblyName(dll);
+            return Run(Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "gacutil.exe"), "-l " + name.Name).Item2.Contains(name.FullName);
         }
 
         // Returns the exit code and what the program and the programs it started printed.

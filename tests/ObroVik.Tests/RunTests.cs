@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using ObroVik.OL;
 using Xunit;
@@ -14,7 +13,12 @@ namespace ObroVik.Tests
         const string Product = @"SOFTWARE\ObroVik\Installed Products\OBDELIX\Plugins\";
         const string Activation = @"SOFTWARE\ObroVik\OBDELIX Regions for Outlook";
         const string Clsid = @"CLSID\{C0000000-0000-4000-8000-00000000000";
-        static readonly string Gacutil = Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "gacutil.exe");
+
+        // Every run reads the Visual Studio that the stand-in registers, whatever test runs first.
+        public RunTests()
+        {
+            Assert.NotNull(Host.VisualStudio);
+        }
 
         // A TARGETDIR as the setup program lays it, ending with a separator.
         static string MakeTargetDir(int sample)
@@ -46,7 +50,7 @@ namespace ObroVik.Tests
 
             Assert.Equal(target + "Bin/ObroVik.Outlook.Regions.Wizards.2005.dll",
                 new Uri(StepTests.Value(Registry.ClassesRoot, Clsid + @"5}\InprocServer32", "CodeBase")).LocalPath);
-            Assert.Contains("Number of items = 1", Host.Run(Gacutil, "-l ObroVik.Outlook.Regions.Wizards").Item2);
+            Assert.True(Host.InGac(target + "Bin/ObroVik.Outlook.Regions.Wizards.dll"));
             Assert.True(File.Exists(InStudio("9.0", "Common7/IDE/ItemTemplates/CSharp/ObroVik/1033/ADXXOlFormVSTOCS.zip")));
             Assert.True(File.Exists(InStudio("10.0", "Common7/IDE/ItemTemplates/VisualBasic/ObroVik/1033/ADXXOlFormVSTOVB.zip")));
             Assert.True(File.Exists(InStudio("9.0", "VC#/CSharpProjectItems/OBDELIX Outlook/obdelixOLNewFolderForm.vsz")));
@@ -63,7 +67,7 @@ namespace ObroVik.Tests
             trace = Host.Traced(() => EntryPoint.Main(new[] { "ANY", "UnInstall", "VSTO", "2008;2010", target }));
 
             Assert.Null(Registry.ClassesRoot.OpenSubKey(Clsid + "5}"));
-            Assert.Contains("Number of items = 0", Host.Run(Gacutil, "-l ObroVik.Outlook.Regions.Wizards").Item2);
+            Assert.False(Host.InGac(target + "Bin/ObroVik.Outlook.Regions.Wizards.dll"));
             Assert.False(Directory.Exists(InStudio("9.0", "Common7/IDE/ItemTemplates/CSharp/ObroVik")));
             Assert.False(Directory.Exists(InStudio("10.0", "Common7/IDE/ItemTemplates/VisualBasic/ObroVik")));
             Assert.False(Directory.Exists(InStudio("9.0", "VC#/CSharpProjectItems/OBDELIX Outlook")));

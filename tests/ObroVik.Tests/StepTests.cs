@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using ObroVik.OL;
 using Xunit;
@@ -94,13 +93,12 @@ namespace Sample
         public void RegisterIntoTheGacAndUnRegisterComponentOutOfIt()
         {
             string dll = Host.Compile(Path.Combine(Host.NewFolder(), "ObroVikGacSample.dll"), string.Format(Source, 3), true);
-            string gacutil = Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "gacutil.exe");
             EntryPoint.Main(new[] { "ANY", "Install", "Register", "2005", dll, "GAC;" });
-            Assert.Contains("Number of items = 1", Host.Run(gacutil, "-l ObroVikGacSample").Item2);
+            Assert.True(Host.InGac(dll));
             Assert.Null(Registry.ClassesRoot.OpenSubKey(Clsid(0, 3)));
 
             EntryPoint.Main(new[] { "ANY", "UnInstall", "UnRegisterComponent", "2005", dll });
-            Assert.Contains("Number of items = 0", Host.Run(gacutil, "-l ObroVikGacSample").Item2);
+            Assert.False(Host.InGac(dll));
         }
 
         [Fact]
