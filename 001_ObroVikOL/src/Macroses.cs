@@ -642,8 +642,7 @@ namespace ObroVik.OL
                     // AppRoot under HKLM\SOFTWARE\Microsoft\Help\v1.0 locates HelpLibManager.exe.
                     // When the v1.0 key, the value or the file is missing, the 2010 help is not
                     // installed.
-                    using (RegistryKey mshaHelpErrorRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE")
-                            .OpenSubKey("Microsoft").OpenSubKey("Help").OpenSubKey("v1.0", false))
+                    using (RegistryKey mshaHelpErrorRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Help\\v1.0", false))
                     {
                         if (mshaHelpErrorRegKey != null)
                         {
@@ -741,8 +740,7 @@ namespace ObroVik.OL
                 string msha2010FilePath = Path.Combine(docFolderPath, "helpcontentsetup.msha");
                 if (File.Exists(msha2010FilePath))
                 {
-                    using (RegistryKey mshaHelpErrorRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE")
-                            .OpenSubKey("Microsoft").OpenSubKey("Help").OpenSubKey("v1.0", false))
+                    using (RegistryKey mshaHelpErrorRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Help\\v1.0", false))
                     {
                         if (mshaHelpErrorRegKey != null)
                         {

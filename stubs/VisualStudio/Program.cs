@@ -1,9 +1,9 @@
 // Stand-in for Visual Studio's programs, which are not rebuilt here. Run as
 // "VisualStudio.exe register <folder>", it records in the registry what Visual Studio 2005, 2008
-// and 2010, their C# and VB Express editions and the help (Document Explorer) of 2005 and 2008
-// write there and the setup helper reads, creates those folders in <folder>, and lays copies of
-// itself as devenv.exe and dexplore.exe. Run under any other arguments, as such a copy, it prints
-// the command line it was given and exits 0.
+// and 2010, their C# and VB Express editions, the help (Document Explorer) of 2005 and 2008 and
+// the help library of 2010 write there and the setup helper reads, creates those folders in
+// <folder>, and lays copies of itself as devenv.exe, dexplore.exe and HelpLibManager.exe. Run under
+// any other arguments, as such a copy, it prints the command line it was given and exits 0.
 using System;
 using System.IO;
 using Microsoft.Win32;
@@ -24,6 +24,7 @@ namespace VisualStudio
                 }
                 RegisterHelp(folder, "8.0", "DExplore8");
                 RegisterHelp(folder, "9.0", "DExplore9");
+                SetValue(@"SOFTWARE\Microsoft\Help\v1.0", "AppRoot", LayCopy(Path.Combine(folder, "HelpLibrary"), "HelpLibManager.exe"));
                 return 0;
             }
             Console.WriteLine(Path.GetFileName(typeof(Program).Assembly.Location) + " " + string.Join(" ", args));

@@ -13,6 +13,7 @@ namespace ObroVik.Tests
         const string Product = @"SOFTWARE\ObroVik\Installed Products\OBDELIX\Plugins\";
         const string Activation = @"SOFTWARE\ObroVik\OBDELIX Regions for Outlook";
         const string Clsid = @"CLSID\{C0000000-0000-4000-8000-00000000000";
+        const string Help = @"SOFTWARE\Microsoft\Help";
 
         // Every run reads the Visual Studio that the stand-in registers, whatever test runs first.
         public RunTests()
@@ -108,6 +109,44 @@ namespace ObroVik.Tests
                 Registry.CurrentUser.DeleteSubKeyTree(Activation, false);
                 Registry.LocalMachine.DeleteSubKeyTree(Product + "ADXOLFM", false);
             }
+        }
+
+        [Fact]
+        public void RunsRegisterAndRemoveTheHelpWithTheDocsToolsAndGoOnWithoutTheHelpKey()
+        {
+            string target = MakeTargetDir(8);
+            Directory.CreateDirectory(target + "Docs");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VisualStudio.exe"), target + "Docs/InnovaHxReg.exe");
+            File.WriteAllText(target + "Docs/helpcontentsetup.msha", "");
+            string install = "ANY Install VSTO 2010 \"" + target + "\"";
+            string appRoot = StepTests.Value(Registry.LocalMachine, Help + @"\v1.0", "AppRoot");
+            Registry.LocalMachine.DeleteSubKeyTree(Help);
+            string output;
+            try
+            {
+                output = Host.Run("ObroVikOL.exe", install).Item2;
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Help + @"\v1.0"))
+                {
+                    key.SetValue("AppRoot", appRoot);
+                }
+            }
+            Assert.Contains("InnovaHxReg.exe /R /P /productnamespace:MS.VSIPCC.v90", output);
+            Assert.DoesNotContain("HelpLibManager.exe", output);
+            Assert.Contains("devenv.exe /setup", output);
+
+            output = Host.Run("ObroVikOL.exe", install).Item2;
+            Assert.Contains("InnovaHxReg.exe /R /N /Namespace:obrovik.vsto.panes.outlook", output);
+            Assert.Contains("InnovaHxReg.exe /R /T /namespace:obrovik.vsto.panes.outlook /id:adxolvsto", output);
+            Assert.Contains("HelpLibManager.exe /silent /product VS /version 100 /locale en-US /sourceMedia " + target + "Docs\\helpcontentsetup.msha", output);
+
+            output = Host.Run("ObroVikOL.exe", "ANY UnInstall VSTO 2010 \"" + target + "\"").Item2;
+            Assert.Contains("InnovaHxReg.exe /U /P /productnamespace:MS.VSIPCC.v90", output);
+            Assert.Contains("InnovaHxReg.exe /U /N /Namespace:obrovik.vsto.panes.outlook", output);
+            Assert.Contains("HelpLibManager.exe /silent /product VS /version 100 /locale en-US /uninstall /vendor", output);
+            Assert.Null(Registry.ClassesRoot.OpenSubKey(Clsid + "8}"));
         }
 
         [Fact]
