@@ -349,13 +349,21 @@ namespace ObroVik.OL
         }
 
         /// <summary>
+        /// The product's key under HKLM, as one path.
+        /// </summary>
+        public static string ProductKey(string productName)
+        {
+            return Consts.SWKey + "\\" + Consts.CompanyName + "\\" + Consts.InsProdKey + "\\" +
+                Consts.ObroVikKey + "\\" + Consts.PluginsKey + "\\" + productName;
+        }
+
+        /// <summary>
         /// Records the product's install folder and its Commands subkey, with the Visual Studio
         /// version in it, under the product's key, where Macroses reads them back.
         /// </summary>
         public static void RegisterCommand(string productName, string vs, string installDir)
         {
-            using (RegistryKey product = Registry.LocalMachine.CreateSubKey(Consts.SWKey + "\\" + Consts.CompanyName + "\\" +
-                Consts.InsProdKey + "\\" + Consts.ObroVikKey + "\\" + Consts.PluginsKey + "\\" + productName))
+            using (RegistryKey product = Registry.LocalMachine.CreateSubKey(ProductKey(productName)))
             {
                 product.SetValue(Consts.InstallDirValue, installDir);
                 using (RegistryKey commands = product.CreateSubKey(Consts.CommandsKey))

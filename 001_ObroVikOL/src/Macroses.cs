@@ -28,12 +28,10 @@ namespace ObroVik.OL
 
             try
             {
-                // OpenSubKey returns null for a missing key, so the next call in the chain throws
-                // a NullReferenceException. The catch turns a missing key at any level into null.
+                // OpenSubKey opens the whole path at once, with no key left open on the way, and
+                // returns null when it is missing at any level.
                 // The Commands key only serves as a presence test and is closed right away.
-                key = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                    .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                    .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXOLProductName).OpenSubKey(Consts.CommandsKey);
+                key = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXOLProductName) + "\\" + Consts.CommandsKey);
             }
             catch
             {
@@ -53,9 +51,7 @@ namespace ObroVik.OL
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                        .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                        .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXOLProductName);
+                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXOLProductName));
                 }
                 catch
                 {
@@ -73,6 +69,10 @@ namespace ObroVik.OL
                     InstallDir = string.Empty;
                     MessageBox.Show("Unable get InstallDir value.", Consts.productFullName);
                     return string.Empty;
+                  }
+                  finally
+                  {
+                    key2.Close();
                   }
                 }
 
@@ -95,9 +95,7 @@ namespace ObroVik.OL
 
             try
             {
-                key = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                    .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                    .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXOLProductName).OpenSubKey(Consts.CommandsKey);
+                key = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXOLProductName) + "\\" + Consts.CommandsKey);
             }
             catch
             {
@@ -117,9 +115,7 @@ namespace ObroVik.OL
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                        .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                        .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXOLProductName);
+                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXOLProductName));
                 }
                 catch
                 {
@@ -139,6 +135,10 @@ namespace ObroVik.OL
                         InstallDir = string.Empty;
                         MessageBox.Show("Unable get InstallDir value.", Consts.productFullName);
                         return false;
+                    }
+                    finally
+                    {
+                        key2.Close();
                     }
                 }
 
@@ -195,9 +195,7 @@ namespace ObroVik.OL
 
             try
             {
-                key = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                    .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                    .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXXLProductName).OpenSubKey(Consts.CommandsKey);
+                key = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXXLProductName) + "\\" + Consts.CommandsKey);
             }
             catch
             {
@@ -217,9 +215,7 @@ namespace ObroVik.OL
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                        .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                        .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXXLProductName);
+                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXXLProductName));
                 }
                 catch
                 {
@@ -239,6 +235,10 @@ namespace ObroVik.OL
                         InstallDir = string.Empty;
                         MessageBox.Show("Unable get InstallDir value.", Consts.productFullName);
                         return false;
+                    }
+                    finally
+                    {
+                        key2.Close();
                     }
 
                 }
@@ -286,9 +286,7 @@ namespace ObroVik.OL
 
             try
             {
-                key = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                    .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                    .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXWDProductName).OpenSubKey(Consts.CommandsKey);
+                key = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXWDProductName) + "\\" + Consts.CommandsKey);
             }
             catch
             {
@@ -308,9 +306,7 @@ namespace ObroVik.OL
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                        .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                        .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXWDProductName);
+                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXWDProductName));
                 }
                 catch
                 {
@@ -330,6 +326,10 @@ namespace ObroVik.OL
                         InstallDir = string.Empty;
                         MessageBox.Show("Unable get InstallDir value.", Consts.productFullName);
                         return false;
+                    }
+                    finally
+                    {
+                        key2.Close();
                     }
 
                 }
@@ -377,9 +377,7 @@ namespace ObroVik.OL
 
             try
             {
-                key = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                    .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                    .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXPPProductName).OpenSubKey(Consts.CommandsKey);
+                key = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXPPProductName) + "\\" + Consts.CommandsKey);
             }
             catch
             {
@@ -399,9 +397,7 @@ namespace ObroVik.OL
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(Consts.SWKey).OpenSubKey(Consts.CompanyName)
-                        .OpenSubKey(Consts.InsProdKey).OpenSubKey(Consts.ObroVikKey)
-                        .OpenSubKey(Consts.PluginsKey).OpenSubKey(Consts.ADXXPPProductName);
+                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXPPProductName));
                 }
                 catch
                 {
@@ -421,6 +417,10 @@ namespace ObroVik.OL
                         InstallDir = string.Empty;
                         MessageBox.Show("Unable get InstallDir value.", Consts.productFullName);
                         return false;
+                    }
+                    finally
+                    {
+                        key2.Close();
                     }
 
                 }
