@@ -10,63 +10,51 @@ namespace ObroVik {
         /// it stay local to that caller.
         /// </summary>
         public static string[] t2003_CSharp() {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2003_VB()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2003_JSharp()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2003_Cpp()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2003_CppH()
         {
-           string[] x1 = new string[] {};
-           return x1;
+            return new string[] {};
         }
         public static string[] t2003_Chrome()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2005_CSharp()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2005_VB()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2005_JSharp()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2005_Cpp()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2005_CppH()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         public static string[] t2005_Chrome()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
         /// <summary>
         /// The D9 and D10 variants return the same kind of result: empty, never null, and a new
@@ -74,13 +62,11 @@ namespace ObroVik {
         /// </summary>
         public static string[] t2003_D9()
         {
-            string[] x1 = new string[] { };
-            return x1;
+            return new string[] {};
         }
         public static string[] t2005_D10()
         {
-            string[] x1 = new string[] {};
-            return x1;
+            return new string[] {};
         }
 
     }
