@@ -44,7 +44,6 @@ namespace ObroVik.OL {
 			}
 			string s;
 			if (index == "2005") {
-				s = string.Empty;
 				s = VSADXPaths.VSTOItemObroVikLocaleFolder("8.0", "CSharp");
 				// The resource name must match the embedded manifest resource name exactly,
 				// including namespace prefix and case. C# and VB each get their own archive, saved
@@ -54,14 +53,12 @@ namespace ObroVik.OL {
 				FileInstaller.ExtractFileFromResourceAndSaveIt("ObroVik.OL.Resources.ADXXOlFormVSTOVB.zip", System.IO.Path.Combine(s, "ADXXOlFormVSTOVB.zip"));
 			}
 			if (index == "2008") {
-				s = string.Empty;
 				s = VSADXPaths.VSTOItemObroVikLocaleFolder("9.0", "CSharp");
 				FileInstaller.ExtractFileFromResourceAndSaveIt("ObroVik.OL.Resources.ADXXOlFormVSTOCS.zip", System.IO.Path.Combine(s, "ADXXOlFormVSTOCS.zip"));
 				s = VSADXPaths.VSTOItemObroVikLocaleFolder("9.0", "VisualBasic");
 				FileInstaller.ExtractFileFromResourceAndSaveIt("ObroVik.OL.Resources.ADXXOlFormVSTOVB.zip", System.IO.Path.Combine(s, "ADXXOlFormVSTOVB.zip"));
 			}
 			if (index == "2010") {
-				s = string.Empty;
 				s = VSADXPaths.VSTOItemObroVikLocaleFolder("10.0", "CSharp");
 				FileInstaller.ExtractFileFromResourceAndSaveIt("ObroVik.OL.Resources.ADXXOlFormVSTOCS.zip", System.IO.Path.Combine(s, "ADXXOlFormVSTOCS.zip"));
 				s = VSADXPaths.VSTOItemObroVikLocaleFolder("10.0", "VisualBasic");
@@ -79,7 +76,6 @@ namespace ObroVik.OL {
 			}
 			string s;
 			if (index == "2005") {
-				s = string.Empty;
 				s = VSADXPaths.VSTOItemObroVikLocaleFolder("8.0", "CSharp");
 				// The archive goes first, then the locale folder, then the folder from
 				// VSTOItemObroVikFolder; keep this order.
@@ -92,7 +88,6 @@ namespace ObroVik.OL {
 				FileInstaller.DeleteDir(VSADXPaths.VSTOItemObroVikFolder("8.0", "VisualBasic"));
 			}
 			if (index == "2008") {
-				s = string.Empty;
 				s = VSADXPaths.VSTOItemObroVikLocaleFolder("9.0", "CSharp");
 				// When DeleteWizard returns false, this language's folders are kept and no flag is
 				// set for it.
@@ -111,7 +106,6 @@ namespace ObroVik.OL {
 				}
 			}
 			if (index == "2010") {
-				s = string.Empty;
 				s = VSADXPaths.VSTOItemObroVikLocaleFolder("10.0", "CSharp");
 				if (FileInstaller.DeleteWizard(System.IO.Path.Combine(s, "ADXXOlFormVSTOCS.zip"))) {
 					FileInstaller.DeleteDir(s);
@@ -347,7 +341,6 @@ namespace ObroVik.OL {
 				// string. The C# and VB blocks are independent, so either can run without the
 				// other.
 				if (VSADXPaths.CSharpItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					// The data index is base + CIndex, and the base encodes host and language:
 					// 6100 for Outlook C#, 6200 for Outlook VB. For "8.0" this gives 6102. The
 					// second argument is 1 for every .vsz file and 2 for every .vsdir file.
@@ -370,7 +363,6 @@ namespace ObroVik.OL {
 					}				
 				}
 				if (VSADXPaths.VBItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((6200 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -414,7 +406,6 @@ namespace ObroVik.OL {
 			}
 			try {
 				if (VSADXPaths.CSharpItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((7100 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -442,7 +433,6 @@ namespace ObroVik.OL {
 				// or 7801 and 78010 for "7.1". It runs only when ChromeItemsTemplatesPath is
 				// non-empty.
 				if (VSADXPaths.ChromeItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((7800 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -465,7 +455,6 @@ namespace ObroVik.OL {
 					}							
 				}
 				if (VSADXPaths.VBItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((7200 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -514,7 +503,6 @@ namespace ObroVik.OL {
 			}
 			try {
 				if (VSADXPaths.CSharpItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((8100 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -539,7 +527,6 @@ namespace ObroVik.OL {
 				// The Chrome block uses base 8800: 8802 for the .vsz and the form .vsdir, and
 				// 88020 for the Items .vsdir, under "8.0".
 				if (VSADXPaths.ChromeItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((8800 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -562,7 +549,6 @@ namespace ObroVik.OL {
 					}
 				}
 				if (VSADXPaths.VBItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((8200 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -623,7 +609,6 @@ namespace ObroVik.OL {
 			}
 			try {
 				if (VSADXPaths.CSharpItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((9100 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -647,7 +632,6 @@ namespace ObroVik.OL {
 				}
 				// The Chrome block uses base 9800: 9802 and 98020 under "10.0".
 				if (VSADXPaths.ChromeItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((9800 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -670,7 +654,6 @@ namespace ObroVik.OL {
 					}											
 				}
 				if (VSADXPaths.VBItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((9200 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -720,7 +703,6 @@ namespace ObroVik.OL {
 				// Runs only for the C# keys, and only when the Express C# templates path for this
 				// version is non-empty; keys are compared exactly, including case.
 				if ((language == "VCS2005EXPRESS" || language == "VCS2008EXPRESS" || language == "VCS2010EXPRESS") && VSADXPaths.CSharpExpressItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((6100 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -747,7 +729,6 @@ namespace ObroVik.OL {
 				// Runs only for the VB keys, and only when the Express VB templates path is
 				// non-empty. It uses base 6200, giving 6202 and 62020.
 				if ((language == "VB2005EXPRESS" || language == "VB2008EXPRESS" || language == "VB2010EXPRESS") && VSADXPaths.VBExpressItemsTemplatesPath(vsVersion) != string.Empty) {				
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((6200 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -793,7 +774,6 @@ namespace ObroVik.OL {
 			}
 			try {
 				if ((language == "VCS2005EXPRESS" || language == "VCS2008EXPRESS" || language == "VCS2010EXPRESS") && VSADXPaths.CSharpExpressItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((7100 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -816,7 +796,6 @@ namespace ObroVik.OL {
 					}							
 				}
 				if ((language == "VB2005EXPRESS" || language == "VB2008EXPRESS" || language == "VB2010EXPRESS") && VSADXPaths.VBExpressItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((7200 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -861,7 +840,6 @@ namespace ObroVik.OL {
 			}
 			try {
 				if ((language == "VCS2005EXPRESS" || language == "VCS2008EXPRESS" || language == "VCS2010EXPRESS") && VSADXPaths.CSharpExpressItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((8100 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -884,7 +862,6 @@ namespace ObroVik.OL {
 					}							
 				}
 				if ((language == "VB2005EXPRESS" || language == "VB2008EXPRESS" || language == "VB2010EXPRESS") && VSADXPaths.VBExpressItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((8200 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -929,7 +906,6 @@ namespace ObroVik.OL {
 			}
 			try {
 				if ((language == "VCS2005EXPRESS" || language == "VCS2008EXPRESS" || language == "VCS2010EXPRESS") && VSADXPaths.CSharpExpressItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((9100 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -952,7 +928,6 @@ namespace ObroVik.OL {
 					}							
 				}
 				if ((language == "VB2005EXPRESS" || language == "VB2008EXPRESS" || language == "VB2010EXPRESS") && VSADXPaths.VBExpressItemsTemplatesPath(vsVersion) != string.Empty) {
-					itemAsString = string.Empty;
 					itemAsString = ADXOLWizardGenerator.GetItemData((9200 + CIndex), 1);
 					if (itemAsString != string.Empty) {
 						RenderFile(itemAsString, 
@@ -1170,7 +1145,7 @@ namespace ObroVik.OL {
 		/// which case no folder or file is touched.
 		/// </summary>
 		internal static string RenderFile(string data, string newName, string[] template, string[] value) {
-			System.IO.FileStream input = null;
+			System.IO.FileStream output = null;
 			System.IO.StreamWriter Writer = null;
 			if (data != string.Empty) {
 				// Placeholders are replaced in array order, each on the result of the previous
@@ -1193,27 +1168,27 @@ namespace ObroVik.OL {
 				}
 				// FileMode.Create truncates an existing file, so running the installer again
 				// replaces earlier output instead of appending to it.
-				input = new System.IO.FileStream(newName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-				if (input != null) {
+				output = new System.IO.FileStream(newName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+				if (output != null) {
 					// StreamWriter without an explicit encoding writes UTF-8 without a byte-order
 					// mark.
-					Writer = new System.IO.StreamWriter(input);
+					Writer = new System.IO.StreamWriter(output);
 					if (Writer != null) {
 						// The template text keeps its lines joined by ';', so every ';' becomes a
 						// line break here. That includes any ';' inside a substituted value such
 						// as the ProgID or UI file name, so no ';' ever reaches the written file.
-						string[] dataarray = data.Split(new char[1]{';'});
-						for (int i = 0; i < dataarray.Length; i++) {
+						string[] lines = data.Split(new char[1]{';'});
+						for (int i = 0; i < lines.Length; i++) {
 							// WriteLine ends every piece with Environment.NewLine, so the file
 							// always ends with a line break. An empty piece, from two ';' in a row
 							// or a trailing ';', becomes a blank line.
-							Writer.WriteLine(dataarray[i]);
+							Writer.WriteLine(lines[i]);
 						}
 						// Closing the writer flushes its buffer; without it the file could be left
 						// empty or cut short.
 						Writer.Close();
 					}
-					input.Close();
+					output.Close();
 					return newName;
 				}
 			}
