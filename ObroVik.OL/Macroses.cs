@@ -47,22 +47,22 @@ namespace ObroVik.OL
 
             if (CommandsKeyPresent == true)
             {
-                RegistryKey key2 = null;
+                RegistryKey productKey = null;
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXOLProductName));
+                    productKey = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXOLProductName));
                 }
                 catch
                 {
-                    key2 = null;
+                    productKey = null;
                 }
 
-                if (key2 != null)
+                if (productKey != null)
                 {
                   try
                   {
-                    InstallDir = Convert.ToString(key2.GetValue(Consts.InstallDirValue));
+                    InstallDir = Convert.ToString(productKey.GetValue(Consts.InstallDirValue));
                   }
                   catch
                   {
@@ -72,7 +72,7 @@ namespace ObroVik.OL
                   }
                   finally
                   {
-                    key2.Close();
+                    productKey.Close();
                   }
                 }
 
@@ -111,24 +111,24 @@ namespace ObroVik.OL
 
             if (CommandsKeyPresent == true)
             {
-                RegistryKey key2 = null;
+                RegistryKey productKey = null;
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXOLProductName));
+                    productKey = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXOLProductName));
                 }
                 catch
                 {
-                    key2 = null;
+                    productKey = null;
                 }
 
                 string InstallDir = string.Empty;
 
-                if (key2 != null)
+                if (productKey != null)
                 {
                     try
                     {
-                        InstallDir = Convert.ToString(key2.GetValue(Consts.InstallDirValue));
+                        InstallDir = Convert.ToString(productKey.GetValue(Consts.InstallDirValue));
                     }
                     catch
                     {
@@ -138,20 +138,17 @@ namespace ObroVik.OL
                     }
                     finally
                     {
-                        key2.Close();
+                        productKey.Close();
                     }
                 }
 
                 if (InstallDir != string.Empty)
                 {
-                    string TargetFile = string.Empty;
-                    string VSVersion = string.Empty;
-
                     // Paths below are InstallDir plus a file name with no separator added.
                     // "C:\Tools\OL\" gives "C:\Tools\OL\ObroVik.OL.VSTO.2005.dll", while
                     // "C:\Tools\OL" would give "C:\Tools\OLObroVik.OL.VSTO.2005.dll".
-                    TargetFile = "ObroVik.OL.VSTO.2005.dll";
-                    VSVersion = "2005";
+                    string TargetFile = "ObroVik.OL.VSTO.2005.dll";
+                    string VSVersion = "2005";
 
                     // Encrypt.exe has to exist before ExtractCryptFile, which is given its path.
                     // It is deleted only as the last step.
@@ -211,24 +208,24 @@ namespace ObroVik.OL
 
             if (CommandsKeyPresent == true)
             {
-                RegistryKey key2 = null;
+                RegistryKey productKey = null;
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXXLProductName));
+                    productKey = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXXLProductName));
                 }
                 catch
                 {
-                    key2 = null;
+                    productKey = null;
                 }
 
                 string InstallDir = string.Empty;
 
-                if (key2 != null)
+                if (productKey != null)
                 {
                     try
                     {
-                        InstallDir = Convert.ToString(key2.GetValue(Consts.InstallDirValue));
+                        InstallDir = Convert.ToString(productKey.GetValue(Consts.InstallDirValue));
                     }
                     catch
                     {
@@ -238,18 +235,15 @@ namespace ObroVik.OL
                     }
                     finally
                     {
-                        key2.Close();
+                        productKey.Close();
                     }
 
                 }
 
                 if (InstallDir != string.Empty)
                 {
-                    string TargetFile = string.Empty;
-                    string VSVersion = string.Empty;
-
-                    TargetFile = "ObroVik.XL.VSTO.2005.dll";
-                    VSVersion = "2005";
+                    string TargetFile = "ObroVik.XL.VSTO.2005.dll";
+                    string VSVersion = "2005";
 
                     EntryPoint.Main(new string[] { "ANY", "Install", "ExtractFile", "encrypt",
                                                         InstallDir + "Encrypt.exe"});
@@ -302,24 +296,24 @@ namespace ObroVik.OL
 
             if (CommandsKeyPresent == true)
             {
-                RegistryKey key2 = null;
+                RegistryKey productKey = null;
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXWDProductName));
+                    productKey = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXWDProductName));
                 }
                 catch
                 {
-                    key2 = null;
+                    productKey = null;
                 }
 
                 string InstallDir = string.Empty;
 
-                if (key2 != null)
+                if (productKey != null)
                 {
                     try
                     {
-                        InstallDir = Convert.ToString(key2.GetValue(Consts.InstallDirValue));
+                        InstallDir = Convert.ToString(productKey.GetValue(Consts.InstallDirValue));
                     }
                     catch
                     {
@@ -329,18 +323,15 @@ namespace ObroVik.OL
                     }
                     finally
                     {
-                        key2.Close();
+                        productKey.Close();
                     }
 
                 }
 
                 if (InstallDir != string.Empty)
                 {
-                    string TargetFile = string.Empty;
-                    string VSVersion = string.Empty;
-
-                    TargetFile = "ObroVik.WD.VSTO.2005.dll";
-                    VSVersion = "2005";
+                    string TargetFile = "ObroVik.WD.VSTO.2005.dll";
+                    string VSVersion = "2005";
 
                     EntryPoint.Main(new string[] { "ANY", "Install", "ExtractFile", "encrypt",
                                                         InstallDir + "Encrypt.exe"});
@@ -393,24 +384,24 @@ namespace ObroVik.OL
 
             if (CommandsKeyPresent == true)
             {
-                RegistryKey key2 = null;
+                RegistryKey productKey = null;
 
                 try
                 {
-                    key2 = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXPPProductName));
+                    productKey = Registry.LocalMachine.OpenSubKey(InstallerUtils.ProductKey(Consts.ADXXPPProductName));
                 }
                 catch
                 {
-                    key2 = null;
+                    productKey = null;
                 }
 
                 string InstallDir = string.Empty;
 
-                if (key2 != null)
+                if (productKey != null)
                 {
                     try
                     {
-                        InstallDir = Convert.ToString(key2.GetValue(Consts.InstallDirValue));
+                        InstallDir = Convert.ToString(productKey.GetValue(Consts.InstallDirValue));
                     }
                     catch
                     {
@@ -420,18 +411,15 @@ namespace ObroVik.OL
                     }
                     finally
                     {
-                        key2.Close();
+                        productKey.Close();
                     }
 
                 }
 
                 if (InstallDir != string.Empty)
                 {
-                    string TargetFile = string.Empty;
-                    string VSVersion = string.Empty;
-
-                    TargetFile = "ObroVik.PP.VSTO.2005.dll";
-                    VSVersion = "2005";
+                    string TargetFile = "ObroVik.PP.VSTO.2005.dll";
+                    string VSVersion = "2005";
 
                     EntryPoint.Main(new string[] { "ANY", "Install", "ExtractFile", "encrypt",
                                                         InstallDir + "Encrypt.exe"});
@@ -461,8 +449,7 @@ namespace ObroVik.OL
         private static bool ExistsSamplesDir(string TARGETDIR)
         {
             string samplesFolder = Path.Combine(TARGETDIR, "QDemo\\VS2008");
-            bool exists = System.IO.Directory.Exists(samplesFolder);
-            return exists;
+            return Directory.Exists(samplesFolder);
         }
 
         /// <summary>
@@ -472,8 +459,7 @@ namespace ObroVik.OL
         private static bool ExistsSourcesDir(string TARGETDIR)
         {
             string sourceFolder = Path.Combine(TARGETDIR, "Sources\\Add-in Express Regions for Microsoft Outlook and VSTO\\OBDELIXOlFormsManager\\Common");
-            bool exists = System.IO.Directory.Exists(sourceFolder);
-            return exists;
+            return Directory.Exists(sourceFolder);
         }
 
         /// <summary>
@@ -642,11 +628,11 @@ namespace ObroVik.OL
                     // AppRoot under HKLM\SOFTWARE\Microsoft\Help\v1.0 locates HelpLibManager.exe.
                     // When the v1.0 key, the value or the file is missing, the 2010 help is not
                     // installed.
-                    using (RegistryKey mshaHelpErrorRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Help\\v1.0", false))
+                    using (RegistryKey helpLibraryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Help\\v1.0", false))
                     {
-                        if (mshaHelpErrorRegKey != null)
+                        if (helpLibraryKey != null)
                         {
-                            string appRootStr = (string)mshaHelpErrorRegKey.GetValue("AppRoot", string.Empty);
+                            string appRootStr = (string)helpLibraryKey.GetValue("AppRoot", string.Empty);
                             if (!string.IsNullOrEmpty(appRootStr))
                             {
                                 appRootStr = Path.Combine(appRootStr, "HelpLibManager.exe");
@@ -740,11 +726,11 @@ namespace ObroVik.OL
                 string msha2010FilePath = Path.Combine(docFolderPath, "helpcontentsetup.msha");
                 if (File.Exists(msha2010FilePath))
                 {
-                    using (RegistryKey mshaHelpErrorRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Help\\v1.0", false))
+                    using (RegistryKey helpLibraryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Help\\v1.0", false))
                     {
-                        if (mshaHelpErrorRegKey != null)
+                        if (helpLibraryKey != null)
                         {
-                            string appRootStr = (string)mshaHelpErrorRegKey.GetValue("AppRoot", string.Empty);
+                            string appRootStr = (string)helpLibraryKey.GetValue("AppRoot", string.Empty);
                             if (!string.IsNullOrEmpty(appRootStr))
                             {
                                 appRootStr = Path.Combine(appRootStr, "HelpLibManager.exe");
