@@ -21,7 +21,7 @@ namespace ralnotro
             if (args != null && args.Length == 2)
             {
                 Process helpProcess = null;
-                string localName = args[1];
+                string collection = args[1];
                 try
                 {
                     helpProcess = new Process();
@@ -61,7 +61,7 @@ namespace ralnotro
                          File.Exists(helpProcess.StartInfo.FileName))
                     {
                         helpProcess.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                        helpProcess.StartInfo.Arguments = string.Format("/HelpCol ms-help://{0}", localName);
+                        helpProcess.StartInfo.Arguments = string.Format("/HelpCol ms-help://{0}", collection);
                         helpProcess.StartInfo.UseShellExecute = true;
                         helpProcess.Start();
                     }
